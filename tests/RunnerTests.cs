@@ -52,6 +52,7 @@ public class RunnerTests {
 		Rigidbody2D body = Host.Get<Rigidbody2D>("Player");
 		Input.keys.Add("up");
 		Host.Frames(2);
+		GUIStyle style = Host.Find("Box", "0").style;
 		Assert.True(body.velocity.y > 5f);
 		for (int i = 0; i < 30; i++) {
 			float rising = body.velocity.y;
@@ -61,8 +62,8 @@ public class RunnerTests {
 		GameObject coin = (GameObject)UnityEngine.Object.Instantiate(Host.Get<MapGenerator>("MapGenerator").coinPrefab, body.transform.position, Quaternion.identity);
 		Host.Frames(1);
 		Assert.False(coin.activeSelf);
-		Rect count = Host.Find("Box", "1").rect;
-		Assert.Equal((Screen.width, 0f), (count.x + count.width, count.y));
+		Drawn count = Host.Find("Box", "1");
+		Assert.Equal((Screen.width, 0f, style.normal.background), (count.rect.x + count.rect.width, count.rect.y, count.style.normal.background));
 		Assert.Contains("Player: clip played", Host.output.ToString());
 	}
 

@@ -4,18 +4,18 @@ using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
-	public record Drawn(string kind, Rect rect, string text);
+	public record Drawn(string kind, Rect rect, string text, GUIStyle style);
 
 	public static class GUI {
 		public static GUISkin skin = new GUISkin();
 		public static List<Drawn> drawn = new List<Drawn>();
 
-		public static void Box(Rect position, string text, GUIStyle style) { drawn.Add(new Drawn("Box", position, text)); }
-		public static void Label(Rect position, string text, GUIStyle style) { drawn.Add(new Drawn("Label", position, text)); }
+		public static void Box(Rect position, string text, GUIStyle style) { drawn.Add(new Drawn("Box", position, text, style)); }
+		public static void Label(Rect position, string text, GUIStyle style) { drawn.Add(new Drawn("Label", position, text, style)); }
 
 		// True when the click of this frame lies in the button.
 		public static bool Button(Rect position, string text, GUIStyle style) {
-			drawn.Add(new Drawn("Button", position, text));
+			drawn.Add(new Drawn("Button", position, text, style));
 			return Input.click != null && position.Contains(Input.click.Value);
 		}
 	}

@@ -61,6 +61,7 @@ namespace UnityEngine {
 	public static class Mathf {
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static float Sign(float f) { return f >= 0 ? 1f : -1f; }
 	}
 
 	public static class Random {

@@ -19,6 +19,7 @@ public class RoundCharMover : MonoBehaviour {
 	void Update () {
 		Vector2 down = (CenterOfGravity-rigidbody2D.position).normalized;
 
+		if (isOnGround && downSpeed > 0) downSpeed = 0;
 		downSpeed += gravityMagnitute * Time.deltaTime;
 
 		Vector2 forward = new Vector2(-down.y,down.x);
@@ -36,7 +37,7 @@ public class RoundCharMover : MonoBehaviour {
 		
 		
 		
-		rigidbody2D.rotation = Vector2.Angle(down,Vector2.up) + 180;
+		rigidbody2D.rotation = Vector2.Angle(down,Vector2.up) * Mathf.Sign(-down.x) + 180;
 	}
 	void OnCollisionEnter2D( Collision2D collision){
 		isOnGround = true;
