@@ -32,7 +32,7 @@ namespace UnityEngine {
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
 	}
 
-	// Kept as key<TAB>value lines in a small file, so that they outlive a restart.
+	// Kept as key<TAB>value lines in a file, so that they outlive a restart.
 	public static class PlayerPrefs {
 		public static string path = "PlayerPrefs.txt";
 

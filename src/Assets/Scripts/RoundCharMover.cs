@@ -19,7 +19,9 @@ public class RoundCharMover : MonoBehaviour {
 	void Update () {
 		Vector2 down = (CenterOfGravity-rigidbody2D.position).normalized;
 
-		if (isOnGround && downSpeed > 0) downSpeed = 0;
+		if (isOnGround && downSpeed > 0) {
+			downSpeed = 0;
+		}
 		downSpeed += gravityMagnitute * Time.deltaTime;
 
 		Vector2 forward = new Vector2(-down.y,down.x);

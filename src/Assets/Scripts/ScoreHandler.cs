@@ -26,7 +26,9 @@ public class ScoreHandler : MonoBehaviour {
 		Vector2 size = style.CalcSize(new GUIContent(message)); 
 		size += new Vector2(10f,0);
 		style.normal.textColor = new Color(1f,0.5f,0f);
-		if (background == null) background = new Texture2D(1, 1);
+		if (background == null) {
+			background = new Texture2D(1, 1);
+		}
 		style.normal.background = background;
 		GUI.Box(new Rect(Screen.width-size.x,0,size.x,size.y), message,style);
 
