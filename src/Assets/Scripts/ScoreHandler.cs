@@ -83,12 +83,12 @@ public class ScoreHandler : MonoBehaviour {
 		string intString = PlayerPrefs.GetString(key);
 		List<int> ints = new List<int>();
 		
-		List<string> urgh = intString.Split(DELIMINATOR).ToList();
+		List<string> parts = intString.Split(DELIMINATOR).ToList();
 		
 
-		for (int i = 0; i < urgh.Count; i++) {
-			if (!string.IsNullOrEmpty(urgh[i])) {
-				ints.Add(Int32.Parse(urgh[i]));
+		for (int i = 0; i < parts.Count; i++) {
+			if (!string.IsNullOrEmpty(parts[i])) {
+				ints.Add(Int32.Parse(parts[i]));
 			}			
 		}
 
