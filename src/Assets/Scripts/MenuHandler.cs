@@ -27,10 +27,10 @@ public class MenuHandler : MonoBehaviour {
 	void OnGUI(){
 		if (gameState.state == GameState.State.EndGame){
             if (!endThingsSet) {
-                int desiScoreCount = scoreHandler.Coins;
+                int coinCount = scoreHandler.Coins;
                 int desiSeconds = Mathf.RoundToInt(Time.timeSinceLevelLoad * 10);
                 timeStr = "You survived for " + desiSeconds / 10 + "." + desiSeconds % 10 + " seconds";
-                coinsStr = "and collected " + desiScoreCount + " coins.";
+                coinsStr = "and collected " + coinCount + " coins.";
                 scoreHandler.storeScores(desiSeconds);
 
                 googleAnalytics.LogScreen("Game over");
